@@ -1,0 +1,21 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class PauseAndPlayButton : MonoBehaviour
+{
+	public GameObject PauseMenu;
+
+	public void PauseButtonClicked()
+	{
+		Time.timeScale = 0.0f;
+		PauseMenu.SetActive(true);
+        FindObjectOfType<Updater>().BroadcastGamePaused();
+    }
+
+	public void PlayButtonClicked()
+	{
+		PauseMenu.SetActive(false);
+        FindObjectOfType<Updater>().BroadcastGameResumed();
+        Time.timeScale = 1.0f;
+	}
+}

@@ -1,0 +1,43 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Player_Behaviour : MonoBehaviour
+{
+
+	internal void OnEnable()
+	{
+		Updater.BroadCastPlayerDeath += OnDeath;
+	}
+
+	private void OnDisable()
+	{
+		Updater.BroadCastPlayerDeath -= OnDeath;
+	}
+
+	internal void Update()
+	{
+	}
+
+	public void OnCollisionEnter2D(Collision2D collision)
+	{
+		if (collision.transform.CompareTag("Obstacle"))
+		{
+
+			Debug.Log(collision.transform.position);
+			FindObjectOfType<Updater>().PlayerKilled();
+
+		}
+	}
+
+	public void OnDeath(int dummy)
+	{
+		gameObject.SetActive(false);
+		GameObject.FindGameObjectWithTag("PlayerTrail").SetActive(false);
+		FindObjectOfType<Updater>().InstantiatePlayerExplosion(transform);
+	}
+
+	void OnDestroy()
+	{
+
+	}
+}

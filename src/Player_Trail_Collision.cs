@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class Player_Trail_Collision : MonoBehaviour
+{
+
+	// Start is called before the first frame update
+	void Start()
+	{
+
+	}
+
+	// Update is called once per frame
+	void Update()
+	{
+
+	}
+
+	private void OnCollisionEnter2D(Collision2D collision)
+	{
+		if (collision.transform.CompareTag("Obstacle"))
+		{
+		}
+	}
+}

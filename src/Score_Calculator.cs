@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class Score_Calculator : MonoBehaviour
+{
+	public int score;
+	public delegate void s(int no);
+	public static s SendScore;
+
+	// Start is called before the first frame update
+	void Start()
+    {
+		Updater.SendEnemisAliveInfo += IncreaseScore;
+	}
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    public void IncreaseScore(int enemiesAlive)
+    {
+        score += (enemiesAlive + 1);
+		if(SendScore != null)
+        {
+			SendScore(score);
+        }
+    }
+}
