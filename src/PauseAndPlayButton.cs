@@ -9,13 +9,13 @@ public class PauseAndPlayButton : MonoBehaviour
 	{
 		Time.timeScale = 0.0f;
 		PauseMenu.SetActive(true);
-        FindObjectOfType<Updater>().BroadcastGamePaused();
+        FindObjectOfType<Updater>().BroadcastGamePaused.Invoke();
     }
 
 	public void PlayButtonClicked()
 	{
 		PauseMenu.SetActive(false);
-        FindObjectOfType<Updater>().BroadcastGameResumed();
+        FindObjectOfType<Updater>().BroadcastGameResumed.Invoke();
         Time.timeScale = 1.0f;
 	}
 }
