@@ -41,6 +41,7 @@ public class Player_Movement : MonoBehaviour
 			elapsedTime += Time.deltaTime;
 			yield return new WaitForEndOfFrame();
 		}
+		transform.position = afterDashPos;
 	}
 
 	public void DashDummy()
@@ -62,10 +63,12 @@ public class Player_Movement : MonoBehaviour
 	private void OnDisable()
 	{
 		JS_Image_Script.SendAngle -= new JS_Image_Script.Angle(SetRotationOfObject);
+		JS_Image_Script.OnDragJS -= new JS_Image_Script.Drag(UpdateDirection);
 	}
 
 	private void OnEnable()
 	{
 		JS_Image_Script.SendAngle += new JS_Image_Script.Angle(SetRotationOfObject);
+		JS_Image_Script.OnDragJS += new JS_Image_Script.Drag(UpdateDirection);
 	}
 }
