@@ -22,7 +22,7 @@ public class Enemy_AI : MonoBehaviour
 		if (Vector3.Distance(transform.position, target.position) >= minDist)
 		{
 			transform.right = target.position - transform.position;
-			transform.Translate(transform.right * moveSpeed * Time.deltaTime);
+			transform.Translate(Vector3.right * moveSpeed * Time.deltaTime);
 			if (Vector3.Distance(transform.position, target.position) <= maxDist)
 			{
 
