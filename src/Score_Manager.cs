@@ -101,8 +101,8 @@ public class Score_Manager : MonoBehaviour
         else
         {
             elapsedTime = 0;
-            enemiesAlivePrevious = enemiesAliveCurrent;
             enemiesAliveCurrent = currentScore + 1;
+            enemiesAlivePrevious = enemiesAliveCurrent;
             StartCoroutine("f_IncreaseInScoreText", enemiesAliveCurrent);
             Debug.Log("one");
         }
