@@ -50,7 +50,7 @@ public static class Scenes
 		var movement = player.AddComponent<Player_Movement>();
 		movement.speed = 2;
 		movement.dashDistance = 3;
-		movement.dashSpeed = 15;
+		movement.dashSpeed = 12;
 		player.AddComponent<Player_Behaviour>();
 		player.AddComponent<Acceleration_Detector>();
 		var trail = Make("Player Trail", Vector3.zero, player.transform, "PlayerTrail");
@@ -92,8 +92,8 @@ public static class Scenes
 		var score = canvas.AddComponent<Score_Manager>();
 		score.scoreText = Widget<Text>("Score", canvas.transform, new Vector2(540, 1800), new Vector2(400, 100));
 		score.IncreaseInScoreText = Widget<Text>("Increase", canvas.transform, new Vector2(540, 1700), new Vector2(200, 100));
-		score.fadeInTime = 0.5f;
-		score.fadeOutTime = 0.5f;
+		score.fadeInTime = 0.25f;
+		score.fadeOutTime = 0.75f;
 		var ui = canvas.AddComponent<UI_Manager>();
 		ui.GameOverPanel = Widget<Image>("Game Over Panel", canvas.transform, new Vector2(540, 960), new Vector2(800, 600)).rectTransform;
 		ui.GameOverPanel.gameObject.SetActive(false);
