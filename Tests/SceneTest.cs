@@ -29,7 +29,7 @@ public abstract class SceneTest
 	protected static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
 
 	protected static void Hit(Component target, string otherTag, Vector2 normal = default) =>
-		target.SendMessage("OnCollisionEnter2D", new Collision2D { transform = GameObject.FindGameObjectWithTag(otherTag).transform, contacts = new[] { new ContactPoint2D { normal = normal } } });
+		target.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { transform = GameObject.FindGameObjectWithTag(otherTag).transform, contacts = new[] { new ContactPoint2D { normal = normal } } });
 
 	protected static PointerEventData Pointer(float x, float y) => new PointerEventData { position = new Vector2(x, y) };
 

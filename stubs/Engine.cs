@@ -164,7 +164,6 @@ namespace UnityEngine
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 		public T GetComponentInChildren<T>() => gameObject.GetComponentsInChildren<T>().FirstOrDefault();
 		public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
-		public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);
 
 		/// <summary>Calls a message as Unity does: found by name, whatever its access.</summary>
 		internal object Send(string method, object value = null)

@@ -18,7 +18,6 @@ namespace UnityEngine
 		public static float time { get; internal set; }
 		public static float timeScale { get; set; } = 1;
 		public static int frameCount { get; internal set; }
-		public static float realtimeSinceStartup => (float)realtime;
 	}
 
 	public static class Debug
