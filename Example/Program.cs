@@ -1,6 +1,7 @@
 /*
  * The host's part: loads the menu and plays one short fixed session as a player, and the physics,
- * would, printing after each step what the screen would show. Quit ends the run.
+ * would, printing after each step what the screen would show. Quit ends the run. The tests drive
+ * the scenes through the same helpers.
  */
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -10,7 +11,7 @@ using static System.Console;
 
 public static class Program
 {
-	const float FrameLength = 0.02f;
+	public const float FrameLength = 0.02f;
 
 	public static void Main()
 	{
@@ -99,9 +100,9 @@ public static class Program
 		WriteLine(running ? "quit: still running" : "quit: the run ends");
 	}
 
-	static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
+	public static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
 
-	static void Run(float seconds)
+	public static void Run(float seconds)
 	{
 		for (int i = 0; i < System.Math.Round(seconds / FrameLength); ++i)
 		{
@@ -109,21 +110,22 @@ public static class Program
 		}
 	}
 
-	static PointerEventData Pointer(float x, float y) => new PointerEventData { position = new Vector2(x, y) };
+	public static PointerEventData Pointer(float x, float y) => new PointerEventData { position = new Vector2(x, y) };
 
-	static void Touch(Vector2 position, TouchPhase phase) => Input.touches = new[] { new Touch { position = position, phase = phase } };
+	public static void Touch(Vector2 position, TouchPhase phase) => Input.touches = new[] { new Touch { position = position, phase = phase } };
 
 	/// <summary>The object that the player's trail collides as.</summary>
 	static GameObject PlayerTrail() => Find<EdgeCollider2D>().gameObject;
 
 	/// <summary>Delivers a collision to both objects, as the physics would.</summary>
-	static void Hit(GameObject a, GameObject b, Vector2 normal)
+	public static void Hit(GameObject a, GameObject b, Vector2 normal)
 	{
 		a.SendMessage("OnCollisionEnter2D", new Collision2D { transform = b.transform, contacts = new[] { new ContactPoint2D { normal = normal } } });
 		b.SendMessage("OnCollisionEnter2D", new Collision2D { transform = a.transform, contacts = new[] { new ContactPoint2D { normal = -normal } } });
 	}
 
-	static Vector2 ScreenPoint(Vector3 world)
+	/// <summary>Where the main camera shows a world point, in pixels.</summary>
+	public static Vector2 ScreenPoint(Vector3 world)
 	{
 		var camera = Camera.main;
 		float unit = 2 * camera.orthographicSize / camera.pixelHeight;
@@ -143,7 +145,7 @@ public static class Program
 	static void ShowGame(string step)
 	{
 		var score = Find<Score_Manager>();
-		var player = Object.FindObjectOfType<Player_Movement>();
+		var player = Find<Player_Movement>();
 		string playerText = player == null ? "player gone" : $"player at {(Vector2)player.transform.position}, heading {Vector2.SignedAngle(Vector2.up, player.transform.up):F0}, speed {player.GetComponent<Velocity_Detector>().velocity:F2}";
 		WriteLine($"{step}: {score.scoreText.text} | \"{score.IncreaseInScoreText.text}\" alpha {score.IncreaseInScoreText.color.a:F2} | {playerText}"
 			+ $" | lasers alive {Find<Updater>().enemiesAlive} | camera at {(Vector2)Camera.main.transform.position} | enemy at {(Vector2)Find<Enemy_AI>().transform.position}"

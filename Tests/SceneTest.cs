@@ -8,7 +8,7 @@ using Xunit;
 /// <summary>Loads the scenes of Example/ and drives them as the host does.</summary>
 public abstract class SceneTest
 {
-	protected const float FrameLength = 0.02f;
+	protected const float FrameLength = Program.FrameLength;
 
 	protected SceneTest(int scene)
 	{
@@ -18,20 +18,14 @@ public abstract class SceneTest
 		SceneManager.LoadScene(scene);
 	}
 
-	protected static void Run(float seconds)
-	{
-		for (int i = 0; i < System.Math.Round(seconds / FrameLength); ++i)
-		{
-			Host.Frame(FrameLength);
-		}
-	}
+	protected static void Run(float seconds) => Program.Run(seconds);
 
-	protected static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
+	protected static T Find<T>() where T : Object => Program.Find<T>();
 
 	protected static void Hit(Component target, string otherTag, Vector2 normal = default) =>
-		target.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { transform = GameObject.FindGameObjectWithTag(otherTag).transform, contacts = new[] { new ContactPoint2D { normal = normal } } });
+		Program.Hit(target.gameObject, GameObject.FindGameObjectWithTag(otherTag), normal);
 
-	protected static PointerEventData Pointer(float x, float y) => new PointerEventData { position = new Vector2(x, y) };
+	protected static PointerEventData Pointer(float x, float y) => Program.Pointer(x, y);
 
 	protected static void Near(Vector3 expected, Vector3 actual, float tolerance = 0.01f) =>
 		Assert.True(Vector3.Distance(expected, actual) <= tolerance, $"expected {expected}, got {actual}");

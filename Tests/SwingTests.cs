@@ -16,12 +16,10 @@ public class SwingTests : SceneTest
 	/// <summary>Touches the screen where the world point shows, for one frame.</summary>
 	static Vector3 Touch(Vector3 world, TouchPhase phase)
 	{
-		var camera = Camera.main;
-		float unit = 2 * camera.orthographicSize / camera.pixelHeight;
-		var screen = new Vector2(camera.pixelWidth / 2f, camera.pixelHeight / 2f) + (Vector2)(world - camera.transform.position) / unit;
-		Input.touches = new[] { new UnityEngine.Touch { position = screen, phase = phase } };
+		var screen = Program.ScreenPoint(world);
+		Program.Touch(screen, phase);
 		Run(FrameLength);
-		return camera.ScreenToWorldPoint(screen);
+		return Camera.main.ScreenToWorldPoint(screen);
 	}
 
 	[Fact]
