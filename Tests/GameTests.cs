@@ -54,6 +54,9 @@ public class GameTests : SceneTest
 		Near(new Vector3(300, 400), stick.transform.position);
 		Assert.Equal(270, stick.angle, 3);
 		Near(Vector3.right, Player.transform.up);
+		stick.OnPointerDown(Pointer(320, 400));
+		stick.OnDrag(Pointer(350, 400));
+		Near(new Vector3(30, 0), stick.jsImg.rectTransform.anchoredPosition);
 		Find<Joystick_Controller_Position>().OnPointerUp(Pointer(400, 400));
 		Near(Vector3.up * 500, stick.transform.position);
 	}

@@ -62,7 +62,7 @@ public class JS_Image_Script : MonoBehaviour, IPointerUpHandler, IPointerDownHan
     {
         // getting the proper postion of the joystick
 
-        Vector2 direction = m_StartPos + pos;
+        Vector2 direction = pos - m_StartPos;
 
         //clamping the movement of the joystick inside the image
         direction = Vector2.ClampMagnitude(direction, sensitivity);
