@@ -12,6 +12,11 @@ public class Score_Calculator : MonoBehaviour
 		Updater.SendEnemisAliveInfo += IncreaseScore;
 	}
 
+	void OnDestroy()
+	{
+		Updater.SendEnemisAliveInfo -= IncreaseScore;
+	}
+
     // Update is called once per frame
     void Update()
     {

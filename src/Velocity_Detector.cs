@@ -9,7 +9,7 @@ public class Velocity_Detector : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        
+		previousPosition = gameObject.transform.position;
     }
 
     // Update is called once per frame
