@@ -62,13 +62,13 @@ public class Player_Movement : MonoBehaviour
 
 	private void OnDisable()
 	{
-		JS_Image_Script.SendAngle -= new JS_Image_Script.Angle(SetRotationOfObject);
-		JS_Image_Script.OnDragJS -= new JS_Image_Script.Drag(UpdateDirection);
+		JS_Image_Script.SendAngle -= SetRotationOfObject;
+		JS_Image_Script.OnDragJS -= UpdateDirection;
 	}
 
 	private void OnEnable()
 	{
-		JS_Image_Script.SendAngle += new JS_Image_Script.Angle(SetRotationOfObject);
-		JS_Image_Script.OnDragJS += new JS_Image_Script.Drag(UpdateDirection);
+		JS_Image_Script.SendAngle += SetRotationOfObject;
+		JS_Image_Script.OnDragJS += UpdateDirection;
 	}
 }
