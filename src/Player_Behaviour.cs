@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class Player_Behaviour : MonoBehaviour
 {
 
-	internal void OnEnable()
+	private void OnEnable()
 	{
 		Updater.BroadCastPlayerDeath += OnDeath;
 	}
@@ -14,7 +14,7 @@ public class Player_Behaviour : MonoBehaviour
 		Updater.BroadCastPlayerDeath -= OnDeath;
 	}
 
-	internal void Update()
+	private void Update()
 	{
 	}
 

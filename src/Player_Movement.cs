@@ -55,7 +55,7 @@ public class Player_Movement : MonoBehaviour
 		return startingPosition + ((Vector2)(transform.up) * dashDistance);
 	}
 
-	internal void Update()
+	private void Update()
 	{
 		transform.position += transform.up * speed * Time.deltaTime;
 	}

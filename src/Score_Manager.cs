@@ -15,7 +15,7 @@ public class Score_Manager : MonoBehaviour
     public float alphaValue;
     int enemiesAliveCurrent, enemiesAlivePrevious;
 
-    internal void OnEnable()
+    private void OnEnable()
     {
         Score_Calculator.SendScore += UpdateScoreText;
         Updater.SendEnemisAliveInfo += ResetIncreaseinScoreDiplayer;
@@ -27,7 +27,7 @@ public class Score_Manager : MonoBehaviour
         Updater.SendEnemisAliveInfo -= ResetIncreaseinScoreDiplayer;
     }
 
-    internal void Update()
+    private void Update()
 	{
 
 	}
