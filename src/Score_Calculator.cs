@@ -3,8 +3,8 @@ using UnityEngine;
 public class Score_Calculator : MonoBehaviour
 {
 	public int score;
-	public delegate void s(int no);
-	public static s SendScore;
+	public delegate void ScoreHandler(int score);
+	public static ScoreHandler SendScore;
 
 	// Start is called before the first frame update
 	void Start()
