@@ -55,13 +55,13 @@ public class Score_Manager : MonoBehaviour
     {
         float elapsedTime = 0f;
 
-        Color temp = text.color;
-        float temp1 = alphaValue;
+        Color color = text.color;
+        float startAlpha = alphaValue;
         while (elapsedTime < fadeInTime)
         {
-            temp.a = Mathf.Lerp(temp1, 1, elapsedTime / fadeInTime);
-            alphaValue = temp.a;
-            text.color = temp;
+            color.a = Mathf.Lerp(startAlpha, 1, elapsedTime / fadeInTime);
+            alphaValue = color.a;
+            text.color = color;
             elapsedTime += Time.deltaTime;
             this.elapsedTime += Time.deltaTime;
             yield return new WaitForEndOfFrame();
@@ -74,12 +74,12 @@ public class Score_Manager : MonoBehaviour
     {
         float elapsedTime = 0f;
 
-        Color temp = text.color;
+        Color color = text.color;
         while (elapsedTime < fadeOutTime)
         {
-            temp.a = Mathf.Lerp(1, 0, elapsedTime / fadeOutTime);
-            alphaValue = temp.a;
-            text.color = temp;
+            color.a = Mathf.Lerp(1, 0, elapsedTime / fadeOutTime);
+            alphaValue = color.a;
+            text.color = color;
             elapsedTime += Time.deltaTime;
             this.elapsedTime += Time.deltaTime;
             yield return new WaitForEndOfFrame();
