@@ -28,14 +28,10 @@ public class Hold_Drag : MonoBehaviour
         {
             Touch touch = Input.GetTouch(0);
 
-            Vector2 touchPosition = touch.position;
-
-           
-
-            touch_Position = Camera.main.ScreenToWorldPoint(touchPosition);
+            touch_Position = Camera.main.ScreenToWorldPoint(touch.position);
                           
             // The distance is measured from the throwable, in world units.
-            if(Vector2.Distance(touch_Position , (Vector2)GetComponent<Object_Whirler>().throwable.position) <= range)
+            if(Vector2.Distance(touch_Position , GetComponent<Object_Whirler>().throwable.position) <= range)
             {
                 if (touch.phase == TouchPhase.Began)
                 {

@@ -41,8 +41,7 @@ using UnityEngine;
                 rb.MovePosition(throwable.position + rb.transform.up * linearSpeed * Time.deltaTime) ;
             }
               
-            Vector2 m = (Vector2)Input.mousePosition;
-            Vector2 touchPosWorld = Camera.main.ScreenToWorldPoint(m);
+            Vector2 touchPosWorld = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
             Debug.DrawLine(throwable.position, touchPosWorld);
             Debug.DrawLine(throwable.position, (Vector2)throwable.TransformPoint(Vector2.up * 5));

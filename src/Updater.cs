@@ -68,13 +68,11 @@ public class Updater : MonoBehaviour
 
     public void InstantiatePlayerExplosion(Transform postionToInstantiate)
     {
-       GameObject _playerExplosionEffect = Instantiate(playerExplosionEffect.gameObject, postionToInstantiate.position, postionToInstantiate.rotation);
-       Destroy(_playerExplosionEffect, 5.2f);
+       Destroy(Instantiate(playerExplosionEffect.gameObject, postionToInstantiate.position, postionToInstantiate.rotation), 5.2f);
     }
 
     public void InstantiateEnemyExplosion(Transform postionToInstantiate)
     {
-        GameObject _enemyExplosionEffect = Instantiate(enemyExplosionEffect.gameObject, postionToInstantiate.position, postionToInstantiate.rotation);
-        Destroy(_enemyExplosionEffect, 5.2f);
+        Destroy(Instantiate(enemyExplosionEffect.gameObject, postionToInstantiate.position, postionToInstantiate.rotation), 5.2f);
     }
 }
