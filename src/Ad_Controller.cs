@@ -32,7 +32,6 @@ public class Ad_Controller : MonoBehaviour
 	{
 		if (Monetization.IsReady(banner_ad))
 		{
-			ad = null;
 			ad = Monetization.GetPlacementContent(banner_ad) as ShowAdPlacementContent;
 			if (ad != null)
 			{

@@ -42,7 +42,7 @@ public class Hold_Drag : MonoBehaviour
                     angle = this.GetComponent<Angle_Measure>().MeasureAngle(touch_Position, GetComponent<Object_Whirler>().throwable.TransformPoint(Vector2.up * 5), GetComponent<Object_Whirler>().throwable.transform.position);
 
                     // A negative angle gives -1; anything else, including 0 or -180, gives 1.
-                    if (angle < 0 & angle > -180)
+                    if (angle < 0 && angle > -180)
                     {
                         GetComponent<Object_Whirler>().direction = -1;
 

@@ -16,6 +16,6 @@ public class Straight_Line : MonoBehaviour
     void Update()
     {
         lr.SetPosition(0,transform.position  + transform.up * length / 2);
-		lr.SetPosition(1,transform.position + - transform.up * length / 2);
+		lr.SetPosition(1,transform.position - transform.up * length / 2);
 	}
 }
